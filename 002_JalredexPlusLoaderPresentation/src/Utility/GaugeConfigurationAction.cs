@@ -895,8 +895,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
         /// </summary>
         internal static void GetGaugeModel()
         {
-            // Only the 3430 and 3440 buttons are read. If neither is checked, GaugeModel keeps its
-            // previous value, which may be 3451.
+            // If no model button is checked, GaugeModel keeps its previous value.
             if (ConfigurationView.rd3430.IsChecked == true)
             {
                 Model.GaugeModel = GaugeModel._3430;
@@ -904,6 +903,10 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             else if (ConfigurationView.rd3440.IsChecked == true)
             {
                 Model.GaugeModel = GaugeModel._3440;
+            }
+            else if (ConfigurationView.rd3451.IsChecked == true)
+            {
+                Model.GaugeModel = GaugeModel._3451;
             }
         }
 

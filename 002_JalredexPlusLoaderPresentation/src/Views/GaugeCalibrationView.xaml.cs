@@ -60,9 +60,8 @@ namespace Jalredex.PlusLoader.Presentation.Views
             Calibration.Instance.MoistureConstant = new MoistureConstant();
             Calibration.Instance.DensityCalibration = new DensityCalibrationConstant();
             Calibration.Instance.StandardCalibrationConstant = new StandardCalibrationConstant();
-            // Every public property except Instance is set to an empty string, so each such
-            // property must be a writable string; a property of another type makes SetValue throw.
-            ThinLayerCalibration.Instance.GetType().GetProperties().Where(i => i.Name != "Instance").ToList().ForEach(s => s.SetValue(ThinLayerCalibration.Instance, string.Empty));
+            // Every public property except Instance is a nullable constant, and is cleared to null.
+            ThinLayerCalibration.Instance.GetType().GetProperties().Where(i => i.Name != "Instance").ToList().ForEach(s => s.SetValue(ThinLayerCalibration.Instance, null));
         }
 
         /// <summary>
