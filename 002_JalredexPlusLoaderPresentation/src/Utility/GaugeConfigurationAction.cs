@@ -300,7 +300,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 // constant group, reach the caller.
                 MessageBox.Show(
                     "Binding of data to control failed." +
-                    (string.IsNullOrEmpty(ex.Message) ? ex.Message : ex.InnerException.ToString()));
+                    (string.IsNullOrEmpty(ex.Message) ? ex.InnerException.ToString() : ex.Message));
             }
         }
 
@@ -333,46 +333,46 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 CalibrationModel.StandardCalibrationConstant.Moisture = Convert.ToInt32(gaugeConstants[5]);
 
                 //// Moisture Constant
-                CalibrationModel.MoistureConstant.E = decimal.Round(Convert.ToDecimal(gaugeConstants[6]), 6);
-                CalibrationModel.MoistureConstant.F = decimal.Round(Convert.ToDecimal(gaugeConstants[7]), 5);
+                CalibrationModel.MoistureConstant.E = decimal.Round(Convert.ToDecimal(gaugeConstants[6], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.MoistureConstant.F = decimal.Round(Convert.ToDecimal(gaugeConstants[7], CultureInfo.InvariantCulture), 5);
 
                 // DensityCalibration Constants
-                CalibrationModel.DensityCalibration.A1 = decimal.Round(Convert.ToDecimal(gaugeConstants[8]), 5);
-                CalibrationModel.DensityCalibration.B1 = decimal.Round(Convert.ToDecimal(gaugeConstants[9]), 5);
-                CalibrationModel.DensityCalibration.C1 = decimal.Round(Convert.ToDecimal(gaugeConstants[10]), 6);
-                CalibrationModel.DensityCalibration.A2 = decimal.Round(Convert.ToDecimal(gaugeConstants[11]), 5);
-                CalibrationModel.DensityCalibration.B2 = decimal.Round(Convert.ToDecimal(gaugeConstants[12]), 5);
-                CalibrationModel.DensityCalibration.C2 = decimal.Round(Convert.ToDecimal(gaugeConstants[13]), 6);
-                CalibrationModel.DensityCalibration.A3 = decimal.Round(Convert.ToDecimal(gaugeConstants[14]), 5);
-                CalibrationModel.DensityCalibration.B3 = decimal.Round(Convert.ToDecimal(gaugeConstants[15]), 5);
-                CalibrationModel.DensityCalibration.C3 = decimal.Round(Convert.ToDecimal(gaugeConstants[16]), 6);
-                CalibrationModel.DensityCalibration.A4 = decimal.Round(Convert.ToDecimal(gaugeConstants[17]), 5);
-                CalibrationModel.DensityCalibration.B4 = decimal.Round(Convert.ToDecimal(gaugeConstants[18]), 5);
-                CalibrationModel.DensityCalibration.C4 = decimal.Round(Convert.ToDecimal(gaugeConstants[19]), 6);
-                CalibrationModel.DensityCalibration.A5 = decimal.Round(Convert.ToDecimal(gaugeConstants[20]), 5);
-                CalibrationModel.DensityCalibration.B5 = decimal.Round(Convert.ToDecimal(gaugeConstants[21]), 5);
-                CalibrationModel.DensityCalibration.C5 = decimal.Round(Convert.ToDecimal(gaugeConstants[22]), 6);
-                CalibrationModel.DensityCalibration.A6 = decimal.Round(Convert.ToDecimal(gaugeConstants[23]), 5);
-                CalibrationModel.DensityCalibration.B6 = decimal.Round(Convert.ToDecimal(gaugeConstants[24]), 5);
-                CalibrationModel.DensityCalibration.C6 = decimal.Round(Convert.ToDecimal(gaugeConstants[25]), 6);
-                CalibrationModel.DensityCalibration.A7 = decimal.Round(Convert.ToDecimal(gaugeConstants[26]), 5);
-                CalibrationModel.DensityCalibration.B7 = decimal.Round(Convert.ToDecimal(gaugeConstants[27]), 5);
-                CalibrationModel.DensityCalibration.C7 = decimal.Round(Convert.ToDecimal(gaugeConstants[28]), 6);
-                CalibrationModel.DensityCalibration.A8 = decimal.Round(Convert.ToDecimal(gaugeConstants[29]), 5);
-                CalibrationModel.DensityCalibration.B8 = decimal.Round(Convert.ToDecimal(gaugeConstants[30]), 5);
-                CalibrationModel.DensityCalibration.C8 = decimal.Round(Convert.ToDecimal(gaugeConstants[31]), 6);
-                CalibrationModel.DensityCalibration.A9 = decimal.Round(Convert.ToDecimal(gaugeConstants[32]), 5);
-                CalibrationModel.DensityCalibration.B9 = decimal.Round(Convert.ToDecimal(gaugeConstants[33]), 5);
-                CalibrationModel.DensityCalibration.C9 = decimal.Round(Convert.ToDecimal(gaugeConstants[34]), 6);
-                CalibrationModel.DensityCalibration.A10 = decimal.Round(Convert.ToDecimal(gaugeConstants[35]), 5);
-                CalibrationModel.DensityCalibration.B10 = decimal.Round(Convert.ToDecimal(gaugeConstants[36]), 5);
-                CalibrationModel.DensityCalibration.C10 = decimal.Round(Convert.ToDecimal(gaugeConstants[37]), 6);
-                CalibrationModel.DensityCalibration.A11 = decimal.Round(Convert.ToDecimal(gaugeConstants[38]), 5);
-                CalibrationModel.DensityCalibration.B11 = decimal.Round(Convert.ToDecimal(gaugeConstants[39]), 5);
-                CalibrationModel.DensityCalibration.C11 = decimal.Round(Convert.ToDecimal(gaugeConstants[40]), 6);
-                CalibrationModel.DensityCalibration.A12 = decimal.Round(Convert.ToDecimal(gaugeConstants[41]), 5);
-                CalibrationModel.DensityCalibration.B12 = decimal.Round(Convert.ToDecimal(gaugeConstants[42]), 5);
-                CalibrationModel.DensityCalibration.C12 = decimal.Round(Convert.ToDecimal(gaugeConstants[43]), 6);
+                CalibrationModel.DensityCalibration.A1 = decimal.Round(Convert.ToDecimal(gaugeConstants[8], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B1 = decimal.Round(Convert.ToDecimal(gaugeConstants[9], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C1 = decimal.Round(Convert.ToDecimal(gaugeConstants[10], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A2 = decimal.Round(Convert.ToDecimal(gaugeConstants[11], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B2 = decimal.Round(Convert.ToDecimal(gaugeConstants[12], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C2 = decimal.Round(Convert.ToDecimal(gaugeConstants[13], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A3 = decimal.Round(Convert.ToDecimal(gaugeConstants[14], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B3 = decimal.Round(Convert.ToDecimal(gaugeConstants[15], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C3 = decimal.Round(Convert.ToDecimal(gaugeConstants[16], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A4 = decimal.Round(Convert.ToDecimal(gaugeConstants[17], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B4 = decimal.Round(Convert.ToDecimal(gaugeConstants[18], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C4 = decimal.Round(Convert.ToDecimal(gaugeConstants[19], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A5 = decimal.Round(Convert.ToDecimal(gaugeConstants[20], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B5 = decimal.Round(Convert.ToDecimal(gaugeConstants[21], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C5 = decimal.Round(Convert.ToDecimal(gaugeConstants[22], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A6 = decimal.Round(Convert.ToDecimal(gaugeConstants[23], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B6 = decimal.Round(Convert.ToDecimal(gaugeConstants[24], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C6 = decimal.Round(Convert.ToDecimal(gaugeConstants[25], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A7 = decimal.Round(Convert.ToDecimal(gaugeConstants[26], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B7 = decimal.Round(Convert.ToDecimal(gaugeConstants[27], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C7 = decimal.Round(Convert.ToDecimal(gaugeConstants[28], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A8 = decimal.Round(Convert.ToDecimal(gaugeConstants[29], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B8 = decimal.Round(Convert.ToDecimal(gaugeConstants[30], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C8 = decimal.Round(Convert.ToDecimal(gaugeConstants[31], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A9 = decimal.Round(Convert.ToDecimal(gaugeConstants[32], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B9 = decimal.Round(Convert.ToDecimal(gaugeConstants[33], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C9 = decimal.Round(Convert.ToDecimal(gaugeConstants[34], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A10 = decimal.Round(Convert.ToDecimal(gaugeConstants[35], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B10 = decimal.Round(Convert.ToDecimal(gaugeConstants[36], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C10 = decimal.Round(Convert.ToDecimal(gaugeConstants[37], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A11 = decimal.Round(Convert.ToDecimal(gaugeConstants[38], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B11 = decimal.Round(Convert.ToDecimal(gaugeConstants[39], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C11 = decimal.Round(Convert.ToDecimal(gaugeConstants[40], CultureInfo.InvariantCulture), 6);
+                CalibrationModel.DensityCalibration.A12 = decimal.Round(Convert.ToDecimal(gaugeConstants[41], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.B12 = decimal.Round(Convert.ToDecimal(gaugeConstants[42], CultureInfo.InvariantCulture), 5);
+                CalibrationModel.DensityCalibration.C12 = decimal.Round(Convert.ToDecimal(gaugeConstants[43], CultureInfo.InvariantCulture), 6);
 
                 // This checks the model the user selected, not anything reported by the gauge. The
                 // thin-layer fields are read only when 3451 is selected.
@@ -381,18 +381,18 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                     // The thin-layer order on the wire is A1, B1, C1, A2, B2, C2, P1, Q1, R1, P2,
                     // Q2, R2. Note the P/Q/R group is ordered differently from the view's field
                     // order. These values are stored without rounding.
-                    ThinLayerModel.A1 = Convert.ToDecimal(gaugeConstants[44]);
-                    ThinLayerModel.B1 = Convert.ToDecimal(gaugeConstants[45]);
-                    ThinLayerModel.C1 = Convert.ToDecimal(gaugeConstants[46]);
-                    ThinLayerModel.A2 = Convert.ToDecimal(gaugeConstants[47]);
-                    ThinLayerModel.B2 = Convert.ToDecimal(gaugeConstants[48]);
-                    ThinLayerModel.C2 = Convert.ToDecimal(gaugeConstants[49]);
-                    ThinLayerModel.P1 = Convert.ToDecimal(gaugeConstants[50]);
-                    ThinLayerModel.Q1 = Convert.ToDecimal(gaugeConstants[51]);
-                    ThinLayerModel.R1 = Convert.ToDecimal(gaugeConstants[52]);
-                    ThinLayerModel.P2 = Convert.ToDecimal(gaugeConstants[53]);
-                    ThinLayerModel.Q2 = Convert.ToDecimal(gaugeConstants[54]);
-                    ThinLayerModel.R2 = Convert.ToDecimal(gaugeConstants[55]);
+                    ThinLayerModel.A1 = Convert.ToDecimal(gaugeConstants[44], CultureInfo.InvariantCulture);
+                    ThinLayerModel.B1 = Convert.ToDecimal(gaugeConstants[45], CultureInfo.InvariantCulture);
+                    ThinLayerModel.C1 = Convert.ToDecimal(gaugeConstants[46], CultureInfo.InvariantCulture);
+                    ThinLayerModel.A2 = Convert.ToDecimal(gaugeConstants[47], CultureInfo.InvariantCulture);
+                    ThinLayerModel.B2 = Convert.ToDecimal(gaugeConstants[48], CultureInfo.InvariantCulture);
+                    ThinLayerModel.C2 = Convert.ToDecimal(gaugeConstants[49], CultureInfo.InvariantCulture);
+                    ThinLayerModel.P1 = Convert.ToDecimal(gaugeConstants[50], CultureInfo.InvariantCulture);
+                    ThinLayerModel.Q1 = Convert.ToDecimal(gaugeConstants[51], CultureInfo.InvariantCulture);
+                    ThinLayerModel.R1 = Convert.ToDecimal(gaugeConstants[52], CultureInfo.InvariantCulture);
+                    ThinLayerModel.P2 = Convert.ToDecimal(gaugeConstants[53], CultureInfo.InvariantCulture);
+                    ThinLayerModel.Q2 = Convert.ToDecimal(gaugeConstants[54], CultureInfo.InvariantCulture);
+                    ThinLayerModel.R2 = Convert.ToDecimal(gaugeConstants[55], CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -693,9 +693,9 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             try
             {
                 CalibrationModel.SerialNumber = StatusConfiguration.GetSerialNumber;
-                // The date is taken from SelectedDate and formatted as MM/dd/yyyy. If no date is
-                // selected, this gives an empty string.
-                CalibrationModel.CalibrationDate = $"{CalibrationView.dtCalibrationDate.SelectedDate:MM/dd/yyyy}";
+                // The date is taken from SelectedDate and formatted as MM/dd/yyyy, with slashes in
+                // any culture. If no date is selected, this gives an empty string.
+                CalibrationModel.CalibrationDate = string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", CalibrationView.dtCalibrationDate.SelectedDate);
 
                 if (!Is3451Model)
                 {

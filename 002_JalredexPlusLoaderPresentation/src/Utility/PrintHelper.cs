@@ -181,8 +181,8 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 printDialog.CurrentPageEnabled = true;
 
                 printDialog.PageRangeSelection = PageRangeSelection.AllPages;
-                // The copy count is a request only; the printer driver may limit or ignore it.
-                printDialog.PrintTicket.CopyCount = 999999999;
+                // One copy is asked for; the user may change the count in the dialog.
+                printDialog.PrintTicket.CopyCount = 1;
 
                 // Printing happens only when the user confirms the dialog; cancel or close yields
                 // false and nothing prints.
