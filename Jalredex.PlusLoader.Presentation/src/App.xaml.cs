@@ -28,7 +28,7 @@ namespace Jalredex.PlusLoader.Presentation
             MessageListener.Instance.ReceiveMessage("Checking the internet connection...");
             try
             {
-                InternetConnectionHelper.TestGoogeleService();
+                InternetConnectionHelper.TestGoogleService();
             }
             catch (Exception)
             {

@@ -13,7 +13,7 @@ namespace Jalredex.PlusLoader.Library.Helper
         /// Downloads the public Google page to confirm the internet is reachable, and returns the
         /// page text on success.
         /// </summary>
-        public static string TestGoogeleService()
+        public static string TestGoogleService()
         {
             string response = string.Empty;
             try

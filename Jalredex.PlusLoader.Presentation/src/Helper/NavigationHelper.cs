@@ -42,14 +42,14 @@ namespace Jalredex.PlusLoader.Presentation.Helper
         /// <summary>
         /// Arguments are, in order, the configuration, calibration, thin-layer and print panels.
         /// </summary>
-        internal static void SetControlVisibility(Visibility configurationvisiblility, Visibility calibrationvisiblity
-          , Visibility thinlayervisibilty,  
+        internal static void SetControlVisibility(Visibility configurationvisibility, Visibility calibrationvisibility
+          , Visibility thinlayervisibility,  
             Visibility printvisibility)
         {
             MainLayout main = MainLayout.Instance;
-            main.GaugeConfigurationControl.Visibility = configurationvisiblility;
-            main.GaugeCalibrationControl.Visibility = calibrationvisiblity;
-            main.ThinLayerControl.Visibility = thinlayervisibilty;
+            main.GaugeConfigurationControl.Visibility = configurationvisibility;
+            main.GaugeCalibrationControl.Visibility = calibrationvisibility;
+            main.ThinLayerControl.Visibility = thinlayervisibility;
             main.PrintViewControl.Visibility = printvisibility;
 
            

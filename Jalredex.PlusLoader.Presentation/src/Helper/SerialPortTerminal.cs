@@ -111,7 +111,7 @@ namespace Jalredex.PlusLoader.Presentation.Helper
         /// returns the gauge's next line; on its answer it sets the outcome of the upload. No answer
         /// throws, so the caller tries again.
         /// </summary>
-        public static string GaugeCommunication2(string reply)
+        public static string GaugeCommunication(string reply)
         {
             string text = PlusLoaderCommunicationHelper.EncryptDecryptContants(reply);
             if (string.IsNullOrEmpty(text))
@@ -165,7 +165,7 @@ namespace Jalredex.PlusLoader.Presentation.Helper
                 finally
                 {
                     GaugeConfigurationAction.IsBusy(false, false, false);
-                    GaugeConfigurationAction.EnableConfigationView(true);
+                    GaugeConfigurationAction.EnableConfigurationView(true);
                 }
             }));
         }

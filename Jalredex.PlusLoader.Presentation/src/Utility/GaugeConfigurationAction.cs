@@ -80,7 +80,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
         /// <summary>
         /// Reloads the Calibration View
         /// </summary>
-        internal static void ReloadMainLaoyoutInstance()
+        internal static void ReloadMainLayoutInstance()
         {
             // Calling InitializeComponent again reloads the calibration control's XAML on the
             // existing instance.
@@ -126,10 +126,10 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             SerialPortTerminal.IsCalget = false;
             CalibrationModel.IsReady = false;
             // CALSTORE is sent first, and the reply line is then read synchronously. That reply is
-            // passed to GaugeCommunication2, and the result of that call is passed to
-            // GaugeCommunication2 a second time.
+            // passed to GaugeCommunication, and the result of that call is passed to
+            // GaugeCommunication a second time.
             SerialPortTerminal.SendData("CALSTORE\r");
-            SerialPortTerminal.GaugeCommunication2(SerialPortTerminal.GaugeCommunication2(SerialPortTerminal.ReadLine()));
+            SerialPortTerminal.GaugeCommunication(SerialPortTerminal.GaugeCommunication(SerialPortTerminal.ReadLine()));
         }
 
         internal static void UploadCalibration()
@@ -138,15 +138,15 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             SerialPortTerminal.IsCalget = false;
             CalibrationModel.IsReady = false;
             SerialPortTerminal.SendData("CALSTORE\r");
-            SerialPortTerminal.GaugeCommunication2(SerialPortTerminal.GaugeCommunication2(SerialPortTerminal.ReadLine()));
+            SerialPortTerminal.GaugeCommunication(SerialPortTerminal.GaugeCommunication(SerialPortTerminal.ReadLine()));
         }
 
-        public static void DisableUploadBtn(Boolean Enable)
+        public static void EnableUploadBtn(Boolean Enable)
         {
             MainLayout.Instance.GaugeCalibrationControl.btnUpload.IsEnabled = Enable;
         }
 
-        public static void DisableUploadBtnForThinlayer(Boolean Enable)
+        public static void EnableUploadBtnForThinlayer(Boolean Enable)
         {
             MainLayout.Instance.ThinLayerControl.btnUpload.IsEnabled = Enable;
         }
@@ -677,7 +677,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 MessageBox.Show("Invalid data entered. Please enter valid data.", null, MessageBoxButton.OK,
                     MessageBoxImage.Error);
                 IsBusy(false, false, false);
-                DisableUploadBtn(true);
+                EnableUploadBtn(true);
             }
 
             return null;
@@ -881,7 +881,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             catch (Exception)
             {
                 EnableCalibrationView(true);
-                DisableUploadBtn(true);
+                EnableUploadBtn(true);
                 IsBusy(false, false, false);
                 MessageBox.Show("Invalid data entered. Please enter valid data.", null, MessageBoxButton.OK,
                     MessageBoxImage.Error);
@@ -999,7 +999,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
         ///     Enables/ Disables the Test Connection form
         /// </summary>
         /// <param name="yes">Flag to indicate enable/ disable</param>
-        internal static void EnableConfigationView(Boolean yes)
+        internal static void EnableConfigurationView(Boolean yes)
         {
             MainLayout.Instance.GaugeConfigurationControl.ConfigGrid.IsEnabled = yes;
         }
@@ -1158,7 +1158,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 if (!string.IsNullOrEmpty(ValidationHelper.ValidationMessage))
                 {
                     IsBusy(false, false, false);
-                    DisableUploadBtn(true);
+                    EnableUploadBtn(true);
                     EnableCalibrationView(true);
                     MessageBox.Show(ValidationHelper.ValidationMessage, null, MessageBoxButton.OK, MessageBoxImage.Error);
                     return false;
@@ -1168,7 +1168,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             catch (Exception)
             {
                 IsBusy(false, false, false);
-                DisableUploadBtn(true);
+                EnableUploadBtn(true);
                 EnableCalibrationView(true);
                 // Any exception here is shown using whatever ValidationHelper.ValidationMessage
                 // holds at that point.
@@ -1287,7 +1287,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 MessageBox.Show("Invalid data entered. Please enter valid data.", null, MessageBoxButton.OK,
                     MessageBoxImage.Error);
                 IsBusy(false, false, false);
-                DisableUploadBtnForThinlayer(true);
+                EnableUploadBtnForThinlayer(true);
             }
 
             return null;
@@ -1349,7 +1349,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 MessageBox.Show("Invalid data entered. Please enter valid data.", null, MessageBoxButton.OK,
                     MessageBoxImage.Error);
                 IsBusy(false, false, false);
-                DisableUploadBtnForThinlayer(true);
+                EnableUploadBtnForThinlayer(true);
             }
 
             return null;
@@ -1375,12 +1375,12 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 {
                     if (results.Count > 0)
                     {
-                        var compsiteResults = new CompositeValidationResult("Field(s) cannot be empty.");
-                        results.ForEach(compsiteResults.AddResult);
-                        string errorMessage = compsiteResults.ErrorMessage;
+                        var compositeResults = new CompositeValidationResult("Field(s) cannot be empty.");
+                        results.ForEach(compositeResults.AddResult);
+                        string errorMessage = compositeResults.ErrorMessage;
                         IsBusy(false, false, false);
                         MessageBox.Show(errorMessage, null, MessageBoxButton.OK, MessageBoxImage.Error);
-                        DisableUploadBtnForThinlayer(true);
+                        EnableUploadBtnForThinlayer(true);
 
                         return false;
                     }
@@ -1390,7 +1390,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             {
                 IsBusy(false, false, false);
                 MessageBox.Show(ex.Message, null, MessageBoxButton.OK, MessageBoxImage.Error);
-                DisableUploadBtnForThinlayer(true);
+                EnableUploadBtnForThinlayer(true);
 
                 return false;
             }
@@ -1428,7 +1428,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             else
             {
                 IsBusy(false, false, false);
-                DisableUploadBtn(true);
+                EnableUploadBtn(true);
 
                 MessageBox.Show("Please check your Internet connection and try again.", "Internet Connection Error",
                     MessageBoxButton.OK);

@@ -19,7 +19,7 @@ namespace Jalredex.PlusLoader.Presentation.Utility
            // Both models are fetched before the try block, so an exception here propagates to the
            // caller without passing the catch.
            Calibration gaugecalibration = GaugeConfigurationAction.GetCalibrationDataforPrint();
-          ThinLayerCalibration thisnlayercalibration= GaugeConfigurationAction.GetThinLayerDataforPrint();
+          ThinLayerCalibration thinlayercalibration= GaugeConfigurationAction.GetThinLayerDataforPrint();
 
             try
             { 
@@ -141,9 +141,9 @@ namespace Jalredex.PlusLoader.Presentation.Utility
               "P at Thinlayer P2\" Position = {10}" + Environment.NewLine +
               "Q at Thinlayer Q2\" Position = {11}" + Environment.NewLine +
               "R at Thinlayer R2\" Position = {12}",
-               print, thisnlayercalibration.A1, thisnlayercalibration.B1, thisnlayercalibration.C1,
-               thisnlayercalibration.A2, thisnlayercalibration.B2, thisnlayercalibration.C2, thisnlayercalibration.P1,
-               thisnlayercalibration.Q1, thisnlayercalibration.R1, thisnlayercalibration.P2, thisnlayercalibration.Q2, thisnlayercalibration.R2);
+               print, thinlayercalibration.A1, thinlayercalibration.B1, thinlayercalibration.C1,
+               thinlayercalibration.A2, thinlayercalibration.B2, thinlayercalibration.C2, thinlayercalibration.P1,
+               thinlayercalibration.Q1, thinlayercalibration.R1, thinlayercalibration.P2, thinlayercalibration.Q2, thinlayercalibration.R2);
                 }
 
                 // Print is enabled only once a dated sheet has been built.

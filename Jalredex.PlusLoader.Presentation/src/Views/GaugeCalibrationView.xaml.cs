@@ -145,7 +145,7 @@ namespace Jalredex.PlusLoader.Presentation.Views
             catch (Exception)
             {
                 GaugeConfigurationAction.EnableCalibrationView(true);
-                GaugeConfigurationAction.DisableUploadBtn(true);
+                GaugeConfigurationAction.EnableUploadBtn(true);
                 MainLayout.Instance.GaugeCalibrationControl.IsEnabled = true;
                 GaugeConfigurationAction.IsBusy(false, false, false);
                 MessageBox.Show("Please check your Internet connection and try again.", "Internet Connection Error", MessageBoxButton.OK);
@@ -175,7 +175,7 @@ namespace Jalredex.PlusLoader.Presentation.Views
                     // busy indicator is cleared before the message is shown.
                     if (t.IsFaulted)
                     {
-                        GaugeConfigurationAction.DisableUploadBtn(true);
+                        GaugeConfigurationAction.EnableUploadBtn(true);
                         GaugeConfigurationAction.EnableCalibrationView(true);
                         MainLayout.Instance.GaugeCalibrationControl.IsEnabled = true;
                         GaugeConfigurationAction.IsBusy(false, false, false);

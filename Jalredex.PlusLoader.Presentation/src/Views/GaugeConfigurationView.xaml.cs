@@ -103,7 +103,7 @@ namespace Jalredex.PlusLoader.Presentation.Views
             GaugeConfigurationAction.DisablePrint();
             GaugeConfigurationAction.ReBindCalibrationView();
             GaugeConfigurationAction.IsBusy(true, false, false);
-            GaugeConfigurationAction.EnableConfigationView(false);
+            GaugeConfigurationAction.EnableConfigurationView(false);
             try
             {
                 GaugeConfigurationAction.LoadCalibrationView();
@@ -111,7 +111,7 @@ namespace Jalredex.PlusLoader.Presentation.Views
             catch (Exception ex)
             {
                 GaugeConfigurationAction.IsBusy(false, false, false);
-                GaugeConfigurationAction.EnableConfigationView(true);
+                GaugeConfigurationAction.EnableConfigurationView(true);
                 MessageBox.Show(ex.Message, null, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }

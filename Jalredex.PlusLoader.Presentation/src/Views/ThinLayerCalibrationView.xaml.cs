@@ -130,17 +130,17 @@ namespace Jalredex.PlusLoader.Presentation.Views
         /// </remarks>
         private async System.Threading.Tasks.Task Upload()
         {
-            ThinLayerCalibration obj = GaugeConfigurationAction.GetThinLayerData();
+            ThinLayerCalibration thinLayerCalibration = GaugeConfigurationAction.GetThinLayerData();
 
             // Without thin layer data, nothing is uploaded and the method returns here.
-            if (Equals(obj, null))
+            if (Equals(thinLayerCalibration, null))
             {
                 return;
             }
 
             // The upload runs only when validation passes; otherwise the method returns without
             // showing a message here.
-            if (GaugeConfigurationAction.ValidateThinLayerView(obj))
+            if (GaugeConfigurationAction.ValidateThinLayerView(thinLayerCalibration))
             {
 
                // The gauge communication runs on a thread pool thread, so the window keeps
