@@ -33,7 +33,7 @@ namespace Jalredex.PlusLoader.Presentation.Helper
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                // Shows the error and then rethrows, so the caller still has to handle the failure.
                throw;
             }

@@ -35,13 +35,13 @@ namespace Jalredex.PlusLoader.Presentation.Helper
                    GaugeSerialNo = serialnumber,
                    LicenseID = License.m_License.LicenseID,
                    CustomerName = License.CustomerName,
-                   UserDefinedNumber = Convert.ToInt32(License.UserDefinedNumber1),
+                   UserDefinedNumber = License.UserDefinedNumber1,
                    CustomerID = Convert.ToInt32(License.CustomerID)
                   
                };
 
 
-                bool result = Convert.ToBoolean(WebServiceHelper.UploadConstants(calibration));
+                bool result = WebServiceHelper.UploadConstants(calibration);
                     if (result)
                     {
                         break;

@@ -219,79 +219,79 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 CalibrationView.dtCalibrationDate.Text =
                     Convert.ToDateTime(CalibrationModel.CalibrationDate, CultureInfo.InvariantCulture)
                         .ToShortDateString();
-                ((TextBox) CalibrationView.sftxtDensitysys1).Text =
+                CalibrationView.sftxtDensitysys1.Text =
                     CalibrationModel.StandardCalibrationConstant.DensitySystem1.ToString();
                 // DensitySystem2 is shown in a different field depending on the model. On the 3451
                 // it goes to sftxtDensitysy2; on other models it goes to sftxtDensityCalibsys.
                 // IsDensitySysfor3451 shows and hides these same fields to match.
                 if (Is3451Model)
                 {
-                    ((TextBox) CalibrationView.sftxtDensitysy2).Text =
+                    CalibrationView.sftxtDensitysy2.Text =
                         CalibrationModel.StandardCalibrationConstant.DensitySystem2.ToString();
                 }
                 else
                 {
-                    ((TextBox) CalibrationView.sftxtDensityCalibsys).Text =
+                    CalibrationView.sftxtDensityCalibsys.Text =
                         CalibrationModel.StandardCalibrationConstant.DensitySystem2.ToString();
                 }
 
-                ((TextBox) CalibrationView.sftxtmoisture).Text =
+                CalibrationView.sftxtmoisture.Text =
                     CalibrationModel.StandardCalibrationConstant.Moisture.ToString();
-                ((TextBox) CalibrationView.sftxtE).Text = CalibrationModel.MoistureConstant.E.ToString();
-                ((TextBox) CalibrationView.sftxtF).Text = CalibrationModel.MoistureConstant.F.ToString();
-                ((TextBox) CalibrationView.sftxtA1).Text = CalibrationModel.DensityCalibration.A1.ToString();
-                ((TextBox) CalibrationView.sftxtB1).Text = CalibrationModel.DensityCalibration.B1.ToString();
-                ((TextBox) CalibrationView.sftxtC1).Text = CalibrationModel.DensityCalibration.C1.ToString();
-                ((TextBox) CalibrationView.sftxt2A).Text = CalibrationModel.DensityCalibration.A2.ToString();
-                ((TextBox) CalibrationView.sftxt2B).Text = CalibrationModel.DensityCalibration.B2.ToString();
-                ((TextBox) CalibrationView.sftxt2C).Text = CalibrationModel.DensityCalibration.C2.ToString();
-                ((TextBox) CalibrationView.sftxt3A).Text = CalibrationModel.DensityCalibration.A3.ToString();
-                ((TextBox) CalibrationView.sftxt3B).Text = CalibrationModel.DensityCalibration.B3.ToString();
-                ((TextBox) CalibrationView.sftxt3C).Text = CalibrationModel.DensityCalibration.C3.ToString();
-                ((TextBox) CalibrationView.sftxt4A).Text = CalibrationModel.DensityCalibration.A4.ToString();
-                ((TextBox) CalibrationView.sftxt4B).Text = CalibrationModel.DensityCalibration.B4.ToString();
-                ((TextBox) CalibrationView.sftxt4C).Text = CalibrationModel.DensityCalibration.C4.ToString();
-                ((TextBox) CalibrationView.sftxt5A).Text = CalibrationModel.DensityCalibration.A5.ToString();
-                ((TextBox) CalibrationView.sftxt5B).Text = CalibrationModel.DensityCalibration.B5.ToString();
-                ((TextBox) CalibrationView.sftxt5C).Text = CalibrationModel.DensityCalibration.C5.ToString();
-                ((TextBox) CalibrationView.sftxt6A).Text = CalibrationModel.DensityCalibration.A6.ToString();
-                ((TextBox) CalibrationView.sftxt6B).Text = CalibrationModel.DensityCalibration.B6.ToString();
-                ((TextBox) CalibrationView.sftxt6C).Text = CalibrationModel.DensityCalibration.C6.ToString();
-                ((TextBox) CalibrationView.sftxt7A).Text = CalibrationModel.DensityCalibration.A7.ToString();
-                ((TextBox) CalibrationView.sftxt7B).Text = CalibrationModel.DensityCalibration.B7.ToString();
-                ((TextBox) CalibrationView.sftxt7C).Text = CalibrationModel.DensityCalibration.C7.ToString();
-                ((TextBox) CalibrationView.sftxt8A).Text = CalibrationModel.DensityCalibration.A8.ToString();
-                ((TextBox) CalibrationView.sftxt8B).Text = CalibrationModel.DensityCalibration.B8.ToString();
-                ((TextBox) CalibrationView.sftxt8C).Text = CalibrationModel.DensityCalibration.C8.ToString();
-                ((TextBox) CalibrationView.sftxt9A).Text = CalibrationModel.DensityCalibration.A9.ToString();
-                ((TextBox) CalibrationView.sftxt9B).Text = CalibrationModel.DensityCalibration.B9.ToString();
-                ((TextBox) CalibrationView.sftxt9C).Text = CalibrationModel.DensityCalibration.C9.ToString();
-                ((TextBox) CalibrationView.sftxt10A).Text = CalibrationModel.DensityCalibration.A10.ToString();
-                ((TextBox) CalibrationView.sftxt10B).Text = CalibrationModel.DensityCalibration.B10.ToString();
-                ((TextBox) CalibrationView.sftxt10C).Text = CalibrationModel.DensityCalibration.C10.ToString();
-                ((TextBox) CalibrationView.sftxt11A).Text = CalibrationModel.DensityCalibration.A11.ToString();
-                ((TextBox) CalibrationView.sftxt11B).Text = CalibrationModel.DensityCalibration.B11.ToString();
-                ((TextBox) CalibrationView.sftxt11C).Text = CalibrationModel.DensityCalibration.C11.ToString();
-                ((TextBox) CalibrationView.sftxt12A).Text = CalibrationModel.DensityCalibration.A12.ToString();
-                ((TextBox) CalibrationView.sftxt12B).Text = CalibrationModel.DensityCalibration.B12.ToString();
+                CalibrationView.sftxtE.Text = CalibrationModel.MoistureConstant.E.ToString();
+                CalibrationView.sftxtF.Text = CalibrationModel.MoistureConstant.F.ToString();
+                CalibrationView.sftxtA1.Text = CalibrationModel.DensityCalibration.A1.ToString();
+                CalibrationView.sftxtB1.Text = CalibrationModel.DensityCalibration.B1.ToString();
+                CalibrationView.sftxtC1.Text = CalibrationModel.DensityCalibration.C1.ToString();
+                CalibrationView.sftxt2A.Text = CalibrationModel.DensityCalibration.A2.ToString();
+                CalibrationView.sftxt2B.Text = CalibrationModel.DensityCalibration.B2.ToString();
+                CalibrationView.sftxt2C.Text = CalibrationModel.DensityCalibration.C2.ToString();
+                CalibrationView.sftxt3A.Text = CalibrationModel.DensityCalibration.A3.ToString();
+                CalibrationView.sftxt3B.Text = CalibrationModel.DensityCalibration.B3.ToString();
+                CalibrationView.sftxt3C.Text = CalibrationModel.DensityCalibration.C3.ToString();
+                CalibrationView.sftxt4A.Text = CalibrationModel.DensityCalibration.A4.ToString();
+                CalibrationView.sftxt4B.Text = CalibrationModel.DensityCalibration.B4.ToString();
+                CalibrationView.sftxt4C.Text = CalibrationModel.DensityCalibration.C4.ToString();
+                CalibrationView.sftxt5A.Text = CalibrationModel.DensityCalibration.A5.ToString();
+                CalibrationView.sftxt5B.Text = CalibrationModel.DensityCalibration.B5.ToString();
+                CalibrationView.sftxt5C.Text = CalibrationModel.DensityCalibration.C5.ToString();
+                CalibrationView.sftxt6A.Text = CalibrationModel.DensityCalibration.A6.ToString();
+                CalibrationView.sftxt6B.Text = CalibrationModel.DensityCalibration.B6.ToString();
+                CalibrationView.sftxt6C.Text = CalibrationModel.DensityCalibration.C6.ToString();
+                CalibrationView.sftxt7A.Text = CalibrationModel.DensityCalibration.A7.ToString();
+                CalibrationView.sftxt7B.Text = CalibrationModel.DensityCalibration.B7.ToString();
+                CalibrationView.sftxt7C.Text = CalibrationModel.DensityCalibration.C7.ToString();
+                CalibrationView.sftxt8A.Text = CalibrationModel.DensityCalibration.A8.ToString();
+                CalibrationView.sftxt8B.Text = CalibrationModel.DensityCalibration.B8.ToString();
+                CalibrationView.sftxt8C.Text = CalibrationModel.DensityCalibration.C8.ToString();
+                CalibrationView.sftxt9A.Text = CalibrationModel.DensityCalibration.A9.ToString();
+                CalibrationView.sftxt9B.Text = CalibrationModel.DensityCalibration.B9.ToString();
+                CalibrationView.sftxt9C.Text = CalibrationModel.DensityCalibration.C9.ToString();
+                CalibrationView.sftxt10A.Text = CalibrationModel.DensityCalibration.A10.ToString();
+                CalibrationView.sftxt10B.Text = CalibrationModel.DensityCalibration.B10.ToString();
+                CalibrationView.sftxt10C.Text = CalibrationModel.DensityCalibration.C10.ToString();
+                CalibrationView.sftxt11A.Text = CalibrationModel.DensityCalibration.A11.ToString();
+                CalibrationView.sftxt11B.Text = CalibrationModel.DensityCalibration.B11.ToString();
+                CalibrationView.sftxt11C.Text = CalibrationModel.DensityCalibration.C11.ToString();
+                CalibrationView.sftxt12A.Text = CalibrationModel.DensityCalibration.A12.ToString();
+                CalibrationView.sftxt12B.Text = CalibrationModel.DensityCalibration.B12.ToString();
 
-                ((TextBox) CalibrationView.sftxt12C).Text = CalibrationModel.DensityCalibration.C12.ToString();
+                CalibrationView.sftxt12C.Text = CalibrationModel.DensityCalibration.C12.ToString();
                 // Thin-layer fields are filled only for the 3451. On other models their form keeps
                 // whatever it held before.
                 if (Is3451Model)
                 {
-                    ((TextBox) ThinLayerCalibrationView.sftxtA1).Text = ThinLayerModel.A1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtA2).Text = ThinLayerModel.A2.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtB1).Text = ThinLayerModel.B1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtB2).Text = ThinLayerModel.B2.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtC1).Text = ThinLayerModel.C1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtC2).Text = ThinLayerModel.C2.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtP1).Text = ThinLayerModel.P1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtP2).Text = ThinLayerModel.P2.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtQ1).Text = ThinLayerModel.Q1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtQ2).Text = ThinLayerModel.Q2.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtR1).Text = ThinLayerModel.R1.ToString();
-                    ((TextBox) ThinLayerCalibrationView.sftxtR2).Text = ThinLayerModel.R2.ToString();
+                    ThinLayerCalibrationView.sftxtA1.Text = ThinLayerModel.A1.ToString();
+                    ThinLayerCalibrationView.sftxtA2.Text = ThinLayerModel.A2.ToString();
+                    ThinLayerCalibrationView.sftxtB1.Text = ThinLayerModel.B1.ToString();
+                    ThinLayerCalibrationView.sftxtB2.Text = ThinLayerModel.B2.ToString();
+                    ThinLayerCalibrationView.sftxtC1.Text = ThinLayerModel.C1.ToString();
+                    ThinLayerCalibrationView.sftxtC2.Text = ThinLayerModel.C2.ToString();
+                    ThinLayerCalibrationView.sftxtP1.Text = ThinLayerModel.P1.ToString();
+                    ThinLayerCalibrationView.sftxtP2.Text = ThinLayerModel.P2.ToString();
+                    ThinLayerCalibrationView.sftxtQ1.Text = ThinLayerModel.Q1.ToString();
+                    ThinLayerCalibrationView.sftxtQ2.Text = ThinLayerModel.Q2.ToString();
+                    ThinLayerCalibrationView.sftxtR1.Text = ThinLayerModel.R1.ToString();
+                    ThinLayerCalibrationView.sftxtR2.Text = ThinLayerModel.R2.ToString();
                 }
             }
             catch (TargetInvocationException ex)
@@ -440,49 +440,49 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             // Clearing the form resets the date to today as MM/dd/yyyy text. Both density field
             // variants are emptied, whichever model is selected.
             CalibrationView.dtCalibrationDate.Text = DateTime.Now.ToString("MM/dd/yyyy");
-            ((TextBox) CalibrationView.sftxtDensitysys1).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtDensitysy2).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtDensityCalibsys).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtmoisture).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtE).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtF).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtA1).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtB1).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxtC1).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt2A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt2B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt2C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt3A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt3B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt3C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt4A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt4B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt4C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt5A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt5B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt5C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt6A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt6B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt6C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt7A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt7B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt7C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt8A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt8B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt8C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt9A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt9B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt9C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt10A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt10B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt10C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt11A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt11B).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt11C).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt12A).Text = string.Empty;
-            ((TextBox) CalibrationView.sftxt12B).Text = string.Empty;
+            CalibrationView.sftxtDensitysys1.Text = string.Empty;
+            CalibrationView.sftxtDensitysy2.Text = string.Empty;
+            CalibrationView.sftxtDensityCalibsys.Text = string.Empty;
+            CalibrationView.sftxtmoisture.Text = string.Empty;
+            CalibrationView.sftxtE.Text = string.Empty;
+            CalibrationView.sftxtF.Text = string.Empty;
+            CalibrationView.sftxtA1.Text = string.Empty;
+            CalibrationView.sftxtB1.Text = string.Empty;
+            CalibrationView.sftxtC1.Text = string.Empty;
+            CalibrationView.sftxt2A.Text = string.Empty;
+            CalibrationView.sftxt2B.Text = string.Empty;
+            CalibrationView.sftxt2C.Text = string.Empty;
+            CalibrationView.sftxt3A.Text = string.Empty;
+            CalibrationView.sftxt3B.Text = string.Empty;
+            CalibrationView.sftxt3C.Text = string.Empty;
+            CalibrationView.sftxt4A.Text = string.Empty;
+            CalibrationView.sftxt4B.Text = string.Empty;
+            CalibrationView.sftxt4C.Text = string.Empty;
+            CalibrationView.sftxt5A.Text = string.Empty;
+            CalibrationView.sftxt5B.Text = string.Empty;
+            CalibrationView.sftxt5C.Text = string.Empty;
+            CalibrationView.sftxt6A.Text = string.Empty;
+            CalibrationView.sftxt6B.Text = string.Empty;
+            CalibrationView.sftxt6C.Text = string.Empty;
+            CalibrationView.sftxt7A.Text = string.Empty;
+            CalibrationView.sftxt7B.Text = string.Empty;
+            CalibrationView.sftxt7C.Text = string.Empty;
+            CalibrationView.sftxt8A.Text = string.Empty;
+            CalibrationView.sftxt8B.Text = string.Empty;
+            CalibrationView.sftxt8C.Text = string.Empty;
+            CalibrationView.sftxt9A.Text = string.Empty;
+            CalibrationView.sftxt9B.Text = string.Empty;
+            CalibrationView.sftxt9C.Text = string.Empty;
+            CalibrationView.sftxt10A.Text = string.Empty;
+            CalibrationView.sftxt10B.Text = string.Empty;
+            CalibrationView.sftxt10C.Text = string.Empty;
+            CalibrationView.sftxt11A.Text = string.Empty;
+            CalibrationView.sftxt11B.Text = string.Empty;
+            CalibrationView.sftxt11C.Text = string.Empty;
+            CalibrationView.sftxt12A.Text = string.Empty;
+            CalibrationView.sftxt12B.Text = string.Empty;
 
-            ((TextBox) CalibrationView.sftxt12C).Text = string.Empty;
+            CalibrationView.sftxt12C.Text = string.Empty;
         }
 
         /// <summary>
@@ -931,20 +931,20 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             // layout space.
             if (Model.GaugeModel == GaugeModel._3451)
             {
-                ((UIElement) CalibrationView.sftxtDensitysys1).Visibility = Visibility.Visible;
+                CalibrationView.sftxtDensitysys1.Visibility = Visibility.Visible;
                 CalibrationView.lblDensitySys1.Visibility = Visibility.Visible;
-                ((UIElement) CalibrationView.sftxtDensitysy2).Visibility = Visibility.Visible;
+                CalibrationView.sftxtDensitysy2.Visibility = Visibility.Visible;
                 CalibrationView.lblDensitySys2.Visibility = Visibility.Visible;
-                ((UIElement) CalibrationView.sftxtDensityCalibsys).Visibility = Visibility.Hidden;
+                CalibrationView.sftxtDensityCalibsys.Visibility = Visibility.Hidden;
                 CalibrationView.lblDensityCalibSysem.Visibility = Visibility.Hidden;
             }
             else
             {
-                ((UIElement) CalibrationView.sftxtDensitysys1).Visibility = Visibility.Hidden;
+                CalibrationView.sftxtDensitysys1.Visibility = Visibility.Hidden;
                 CalibrationView.lblDensitySys1.Visibility = Visibility.Hidden;
-                ((UIElement) CalibrationView.sftxtDensitysy2).Visibility = Visibility.Hidden;
+                CalibrationView.sftxtDensitysy2.Visibility = Visibility.Hidden;
                 CalibrationView.lblDensitySys2.Visibility = Visibility.Hidden;
-                ((UIElement) CalibrationView.sftxtDensityCalibsys).Visibility = Visibility.Visible;
+                CalibrationView.sftxtDensityCalibsys.Visibility = Visibility.Visible;
                 CalibrationView.lblDensityCalibSysem.Visibility = Visibility.Visible;
             }
         }
@@ -1184,18 +1184,18 @@ namespace Jalredex.PlusLoader.Presentation.Utility
 
         private static void BindThinLayerCalibrationWithData()
         {
-            ((TextBox) ThinLayerCalibrationView.sftxtA1).Text = ThinLayerModel.A1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtA2).Text = ThinLayerModel.A2.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtB1).Text = ThinLayerModel.B1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtB2).Text = ThinLayerModel.B2.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtC1).Text = ThinLayerModel.C1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtC2).Text = ThinLayerModel.C2.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtP1).Text = ThinLayerModel.P1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtP2).Text = ThinLayerModel.P2.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtQ1).Text = ThinLayerModel.Q1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtQ2).Text = ThinLayerModel.Q2.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtR1).Text = ThinLayerModel.R1.ToString();
-            ((TextBox) ThinLayerCalibrationView.sftxtR2).Text = ThinLayerModel.R2.ToString();
+            ThinLayerCalibrationView.sftxtA1.Text = ThinLayerModel.A1.ToString();
+            ThinLayerCalibrationView.sftxtA2.Text = ThinLayerModel.A2.ToString();
+            ThinLayerCalibrationView.sftxtB1.Text = ThinLayerModel.B1.ToString();
+            ThinLayerCalibrationView.sftxtB2.Text = ThinLayerModel.B2.ToString();
+            ThinLayerCalibrationView.sftxtC1.Text = ThinLayerModel.C1.ToString();
+            ThinLayerCalibrationView.sftxtC2.Text = ThinLayerModel.C2.ToString();
+            ThinLayerCalibrationView.sftxtP1.Text = ThinLayerModel.P1.ToString();
+            ThinLayerCalibrationView.sftxtP2.Text = ThinLayerModel.P2.ToString();
+            ThinLayerCalibrationView.sftxtQ1.Text = ThinLayerModel.Q1.ToString();
+            ThinLayerCalibrationView.sftxtQ2.Text = ThinLayerModel.Q2.ToString();
+            ThinLayerCalibrationView.sftxtR1.Text = ThinLayerModel.R1.ToString();
+            ThinLayerCalibrationView.sftxtR2.Text = ThinLayerModel.R2.ToString();
         }
 
         /// <summary>
@@ -1206,18 +1206,18 @@ namespace Jalredex.PlusLoader.Presentation.Utility
             // Any failure while clearing the fields is shown to the user, not thrown.
             try
             {
-                ((TextBox) ThinLayerCalibrationView.sftxtA1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtA2).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtB1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtB2).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtC1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtC2).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtP1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtP2).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtQ1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtQ2).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtR1).Text = string.Empty;
-                ((TextBox) ThinLayerCalibrationView.sftxtR2).Text = string.Empty;
+                ThinLayerCalibrationView.sftxtA1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtA2.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtB1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtB2.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtC1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtC2.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtP1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtP2.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtQ1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtQ2.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtR1.Text = string.Empty;
+                ThinLayerCalibrationView.sftxtR2.Text = string.Empty;
             }
             catch (Exception e)
             {
@@ -1366,7 +1366,6 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                 ValidationContext context = new ValidationContext(model, null, null);
                 List<System.ComponentModel.DataAnnotations.ValidationResult> results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
 
-                string message = string.Empty;
                 if (Validator.TryValidateObject(model, context, results, true))
                 {
                     return true;
@@ -1377,9 +1376,8 @@ namespace Jalredex.PlusLoader.Presentation.Utility
                     {
                         var compositeResults = new CompositeValidationResult("Field(s) cannot be empty.");
                         results.ForEach(compositeResults.AddResult);
-                        string errorMessage = compositeResults.ErrorMessage;
                         IsBusy(false, false, false);
-                        MessageBox.Show(errorMessage, null, MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(compositeResults.ErrorMessage, null, MessageBoxButton.OK, MessageBoxImage.Error);
                         EnableUploadBtnForThinlayer(true);
 
                         return false;

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -166,15 +165,6 @@ namespace Jalredex.PlusLoader.Presentation.Utility
         {
             try
             {
-                string pd = "Print Gauge Constant";
-
-                // These settings are never handed to the dialog, so they have no effect on the
-                // print job.
-                PrinterSettings printsetting = new PrinterSettings();
-                printsetting.Collate = false;
-                printsetting.Duplex = Duplex.Simplex;
-                printsetting.Collate = true;
-
                 PrintDialog printDialog = new PrintDialog();
                 printDialog.SelectedPagesEnabled = true;
                 printDialog.UserPageRangeEnabled = true;
@@ -186,19 +176,19 @@ namespace Jalredex.PlusLoader.Presentation.Utility
 
                 // Printing happens only when the user confirms the dialog; cancel or close yields
                 // false and nothing prints.
-                if ((bool)printDialog.ShowDialog().GetValueOrDefault())
+                if (printDialog.ShowDialog().GetValueOrDefault())
                 {
 
-                    FlowDocument document1 = new FlowDocument(new Paragraph(new Run(printtext)));
-                    document1.PagePadding = new Thickness(100);
+                    FlowDocument document = new FlowDocument(new Paragraph(new Run(printtext)));
+                    document.PagePadding = new Thickness(100);
 
-                    printDialog.PrintDocument(((IDocumentPaginatorSource)document1).DocumentPaginator, pd);
+                    printDialog.PrintDocument(((IDocumentPaginatorSource)document).DocumentPaginator, "Print Gauge Constant");
                 }
             }
             catch (Exception ex)
             {
                 // Falls back to the inner exception text when the message is empty.
-                MessageBox.Show(!string.IsNullOrEmpty(ex.Message.ToString()) ? ex.Message.ToString() : ex.InnerException.ToString());
+                MessageBox.Show(!string.IsNullOrEmpty(ex.Message) ? ex.Message : ex.InnerException.ToString());
             }
         }
     }
